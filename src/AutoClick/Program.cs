@@ -1,0 +1,18 @@
+using System;
+using System.Windows.Forms;
+using XmlSettings;
+
+namespace AutoClick {
+    static class Program {
+        /// <summary>
+        /// アプリケーションのメイン エントリ ポイントです。
+        /// </summary>
+        [STAThread]
+        static void Main() {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new FormMain());
+        }
+
+    }
+}
