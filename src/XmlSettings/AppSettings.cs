@@ -10,6 +10,8 @@ namespace XmlSettings {
     /// </summary>
     [XmlInclude(typeof(Point)), XmlInclude(typeof(Size)), XmlInclude(typeof(ArrayList))]
     public class AppSettings {
+        static readonly XmlSerializer _serializer = new XmlSerializer(typeof(AppSettings));
+
         public List<Section> Sections { get; set; }
 
         public AppSettings() {
@@ -22,12 +24,12 @@ namespace XmlSettings {
         }
 
         public void Load(string fileName) {
-            AppSettings read = (AppSettings)File_Ctrl.ReadSerializer(fileName, new XmlSerializer(typeof(AppSettings)));
+            AppSettings read = (AppSettings)File_Ctrl.ReadSerializer(fileName, _serializer);
             this.Sections = (read == null) ? new List<Section>() : read.Sections;
         }
 
         public void Save(string fileName) {
-            File_Ctrl.WriteSerializer(fileName, new XmlSerializer(typeof(AppSettings)), this);
+            File_Ctrl.WriteSerializer(fileName, _serializer, this);
         }
 
         public object GetVal(string section, string key, object defaultValue) {
