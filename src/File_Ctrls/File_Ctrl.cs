@@ -450,7 +450,7 @@ namespace File_Ctrls
             while (f.Exists == true)
             {
                 // 無理やり、FileName_.xmlとして作成する。
-                string FieArriName = f.Name.Replace(f.Extension, "");
+                string FieArriName = Path.GetFileNameWithoutExtension(f.Name);
                 // Here the name grows from the last candidate, so underscores pile up: "a.xml",
                 // then "a_.xml", then "a__.xml", until one is free.
                 resultFileName = Check_Folder_Path(f.DirectoryName) + FieArriName + "_" + f.Extension;
@@ -471,7 +471,7 @@ namespace File_Ctrls
             {
                 f = new System.IO.FileInfo(fileName);
                 // 無理やり、FileName_000.xmlとして作成する。
-                string FieArriName = f.Name.Replace(f.Extension, "");
+                string FieArriName = Path.GetFileNameWithoutExtension(f.Name);
                 string FileNumStr = string.Format(supply, count);
                 // The name is rebuilt from the caller's fileName on every pass, so suffixes never
                 // pile up. "log.txt" tries "log_000.txt", then "log_001.txt", and so on. A number
@@ -598,7 +598,7 @@ namespace File_Ctrls
             // "C:\x\y".
             if (fi.Extension.Length > 0)
             {
-                resultPath = resultPath.Replace(fi.Extension, "");
+                resultPath = resultPath.Substring(0, resultPath.Length - fi.Extension.Length);
             }
             System.IO.DirectoryInfo dir = new System.IO.DirectoryInfo(resultPath + "\\");
             if (dir.Exists == false)

@@ -98,12 +98,12 @@ namespace MyLogWriter
             // ファイル情報の格納
             FileName    = fileName;       // ファイル名全体の取得
             // A relative name is resolved against the current directory, so DirName is always
-            // absolute.
-            _fileName   = new FileInfo(FileName);
-            DirName     = _fileName.DirectoryName;  // ファイル名としてのディレクトリ名を取得
+            // absolute. An empty name means no file, as in Write.
+            _fileName   = (FileName != "") ? new FileInfo(FileName) : null;
+            DirName     = (_fileName != null) ? _fileName.DirectoryName : "";  // ファイル名としてのディレクトリ名を取得
 
             // ディレクトリの作成
-            if (addFile == true)
+            if (addFile == true && FileName != "")
             {
                 // CreateDirectory also creates any missing parent directories.
                 if (Directory.Exists(DirName) == false) 
@@ -118,6 +118,11 @@ namespace MyLogWriter
         /// </summary>
         public void Dispose()
         {
+            if (logWriter != null)
+            {
+                logWriter.Dispose();
+                logWriter = null;
+            }
         }
 
         /// <summary>
@@ -219,10 +224,11 @@ namespace MyLogWriter
             if (nameAddDay == true)
             {
                 // Example: "C:\log\app.txt" gives "C:\log\app\<yyyyMMdd>.txt", a dated file inside
-                // a folder named after the base name.
+                // a folder named after the base name, which is created here.
                 string baseName = (fileName.Extension == "")
                                         ? fileName.FullName
-                                        : fileName.FullName.Replace(fileName.Extension,"");
+                                        : fileName.FullName.Substring(0, fileName.FullName.Length - fileName.Extension.Length);
+                Directory.CreateDirectory(baseName);
                 newFilename = baseName 
                                         + "\\" 
                                         + DateTime.Now.ToString("yyyyMMdd") 

@@ -249,7 +249,7 @@ namespace XmlSettings{
                     FileInfo fileInfo=new FileInfo(Log_Path);
                     string path=fileInfo.FullName;
                     if(!string.IsNullOrEmpty(fileInfo.Extension))
-                        path=path.Replace(fileInfo.Extension, "");
+                        path=path.Substring(0, path.Length - fileInfo.Extension.Length);
                     DirectoryInfo dir=new DirectoryInfo(path + @"\");
                     if(!dir.Exists){
                         dir.Create();
@@ -314,6 +314,9 @@ namespace XmlSettings{
             this.Log_LastWriteFile = _log.FileName;
         }                               //ログを書き込む
         string Check_Folder_Path(string path){
+            if(path.Length == 0){
+                return _StartPath;
+            }
             if(path[path.Length - 1] != (char)'\\'){
                 path = path + (char)'\\';
             }
@@ -323,7 +326,7 @@ namespace XmlSettings{
             FileInfo fi=new FileInfo(path);
             string path2=fi.FullName;
             if(fi.Extension.Length>0){
-                path2=path2.Replace(fi.Extension,"");
+                path2=path2.Substring(0, path2.Length - fi.Extension.Length);
             }
             DirectoryInfo dir=new DirectoryInfo(path2+"\\");
             if(!dir.Exists){

@@ -63,11 +63,14 @@ namespace AutoClick.Tests
             File.WriteAllText(file, "");
             File.WriteAllText(Path.Combine(dir, "a_.xml"), "");
             File.WriteAllText(Path.Combine(dir, "a_000.xml"), "");
+            File.WriteAllText(Path.Combine(dir, "c"), "");
 
             Assert.Equal("a_b_c_.txt", File_Ctrl.ValidFileName("a/b\0c\0.txt"));
             Assert.Equal(Path.Combine(dir, "a__.xml"), File_Ctrl.Check_File_Exists(file).Replace('\\', '/'));
             Assert.Equal(Path.Combine(dir, "a_001.xml"), File_Ctrl.Check_File_Exists_Number(file).Replace('\\', '/'));
             Assert.Equal(Path.Combine(dir, "b_000.xml"), File_Ctrl.Check_File_Exists_Number(Path.Combine(dir, "b.xml")).Replace('\\', '/'));
+            Assert.Equal(Path.Combine(dir, "c_"), File_Ctrl.Check_File_Exists(Path.Combine(dir, "c")).Replace('\\', '/'));
+            Assert.Equal(Path.Combine(dir, "c_000"), File_Ctrl.Check_File_Exists_Number(Path.Combine(dir, "c")).Replace('\\', '/'));
         }
 
         [Fact]

@@ -24,13 +24,18 @@ namespace AutoClick.Tests
             string line = Assert.Single(File_Ctrl.ReadLine(file));
             Assert.Matches(@"^\d\d/\d\d/\d\d \d\d:\d\d:\d\d first$", line);
             Assert.Equal(line + "\r\nsecond\r\n", shown.ToString());
+
+            log.Dispose();
+            using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+
+            new LogWrite("", false, writer, true).Write("third", false);
+            Assert.EndsWith("third\r\n", shown.ToString());
         }
 
         [Fact]
         public void DailyLogGoesIntoAFolderNamedAfterTheFile()
         {
             string dir = TestLog.NewFolder();
-            Directory.CreateDirectory(Path.Combine(dir, "day"));
 
             LogWrite log = new LogWrite(Path.Combine(dir, "day.log"), true, true);
             log.Write("x");
