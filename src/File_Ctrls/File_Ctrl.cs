@@ -34,11 +34,11 @@ namespace File_Ctrls
         /// FileMode.Create replaces it. FileShare.ReadWrite lets other handles keep the file open
         /// meanwhile.
         /// </summary>
-        public static void Write(string fileName, string writeData, FileMode append = FileMode.Append)
+        public static void Write(string fileName, string writeData, FileMode mode = FileMode.Append)
         {
             string fileDirName = ValidFileFullName(fileName);
 
-            using (FileStream filestream = new FileStream(fileDirName, append, FileAccess.Write, FileShare.ReadWrite, 128))
+            using (FileStream filestream = new FileStream(fileDirName, mode, FileAccess.Write, FileShare.ReadWrite, 128))
             {
                 // With no encoding given, StreamWriter writes UTF-8 without a byte order mark,
                 // which is what ReadLine(fileName) expects.
@@ -50,11 +50,11 @@ namespace File_Ctrls
             }
         }
 
-        public static void WriteLine(string fileName, string writeData, FileMode append = FileMode.Append)
+        public static void WriteLine(string fileName, string writeData, FileMode mode = FileMode.Append)
         {
             string fileDirName = ValidFileFullName(fileName);
 
-            using (FileStream filestream = new FileStream(fileDirName, append, FileAccess.Write, FileShare.ReadWrite, 128))
+            using (FileStream filestream = new FileStream(fileDirName, mode, FileAccess.Write, FileShare.ReadWrite, 128))
             {
                 using (var stw = new StreamWriter(filestream))
                 {
@@ -64,11 +64,11 @@ namespace File_Ctrls
             }
         }
 
-        public static void WriteLine(string fileName, List<string> writeDatas, FileMode append = FileMode.Append)
+        public static void WriteLine(string fileName, List<string> writeDatas, FileMode mode = FileMode.Append)
         {
             string fileDirName = ValidFileFullName(fileName);
 
-            using (FileStream filestream = new FileStream(fileDirName, append, FileAccess.Write, FileShare.ReadWrite, 128))
+            using (FileStream filestream = new FileStream(fileDirName, mode, FileAccess.Write, FileShare.ReadWrite, 128))
             {
                 using (var stw = new StreamWriter(filestream))
                 {
@@ -81,11 +81,11 @@ namespace File_Ctrls
             }
         }
 
-        public static void WriteLine_Encoding(string fileName, List<string> writeDatas, string encData="shift_jis", FileMode append = FileMode.Append)
+        public static void WriteLine_Encoding(string fileName, List<string> writeDatas, string encData="shift_jis", FileMode mode = FileMode.Append)
         {
             string fileDirName = ValidFileFullName(fileName);
 
-            using (FileStream filestream = new FileStream(fileDirName, append, FileAccess.Write, FileShare.ReadWrite, 128))
+            using (FileStream filestream = new FileStream(fileDirName, mode, FileAccess.Write, FileShare.ReadWrite, 128))
             {
                 // encData is an encoding name for Encoding.GetEncoding. An unknown name throws
                 // before anything is written.
@@ -450,10 +450,10 @@ namespace File_Ctrls
             while (f.Exists == true)
             {
                 // 無理やり、FileName_.xmlとして作成する。
-                string FieArriName = Path.GetFileNameWithoutExtension(f.Name);
+                string nameWithoutExtension = Path.GetFileNameWithoutExtension(f.Name);
                 // Here the name grows from the last candidate, so underscores pile up: "a.xml",
                 // then "a_.xml", then "a__.xml", until one is free.
-                resultFileName = Check_Folder_Path(f.DirectoryName) + FieArriName + "_" + f.Extension;
+                resultFileName = Check_Folder_Path(f.DirectoryName) + nameWithoutExtension + "_" + f.Extension;
                 f = new System.IO.FileInfo(resultFileName);
             }
 
@@ -471,12 +471,12 @@ namespace File_Ctrls
             {
                 f = new System.IO.FileInfo(fileName);
                 // 無理やり、FileName_000.xmlとして作成する。
-                string FieArriName = Path.GetFileNameWithoutExtension(f.Name);
+                string nameWithoutExtension = Path.GetFileNameWithoutExtension(f.Name);
                 string FileNumStr = string.Format(supply, count);
                 // The name is rebuilt from the caller's fileName on every pass, so suffixes never
                 // pile up. "log.txt" tries "log_000.txt", then "log_001.txt", and so on. A number
                 // is always added, even when "log.txt" itself is free.
-                resultFileName = Check_Folder_Path(f.DirectoryName) + FieArriName + "_" + FileNumStr + f.Extension;
+                resultFileName = Check_Folder_Path(f.DirectoryName) + nameWithoutExtension + "_" + FileNumStr + f.Extension;
                 count++;
                 f = new System.IO.FileInfo(resultFileName);
             } while (f.Exists == true);
@@ -512,12 +512,12 @@ namespace File_Ctrls
             string retstr = "";
             // This searches all subfolders for names containing fileName and returns the most
             // recently written match, or "" when none is found.
-            var tatehitos = System.IO.Directory.EnumerateFiles(dirName, "*" + fileName + "*", System.IO.SearchOption.AllDirectories);
+            var matchFiles = System.IO.Directory.EnumerateFiles(dirName, "*" + fileName + "*", System.IO.SearchOption.AllDirectories);
 
             // A new DateTime is the earliest possible value, so the first match always replaces
             // it.
             DateTime dt = new DateTime();
-            foreach (var ret in tatehitos)
+            foreach (var ret in matchFiles)
             {
                 System.IO.FileInfo fio = new System.IO.FileInfo(ret);
                 if (dt < fio.LastWriteTime)
@@ -532,38 +532,38 @@ namespace File_Ctrls
 
         public static List<string> FilesList(string dirName, bool sort = false, int sortType = 0)
         {
-            List<string> fileName = new List<string>(Directory.GetFiles(dirName));
+            List<string> fileNames = new List<string>(Directory.GetFiles(dirName));
             if (sort == true)
             {
                 switch (sortType)
                 {
                     case 0:
-                        fileName.Sort();
+                        fileNames.Sort();
                         break;
                     case 1:
-                        List<string> tartList = new List<string>();
-                        foreach (string tmpFile in fileName)
+                        List<string> stampedList = new List<string>();
+                        foreach (string tmpFile in fileNames)
                         {
                             System.IO.FileInfo fi = new System.IO.FileInfo(tmpFile);
                             // Fixed-width digits make plain string order match creation order.
                             // Files created in the same second fall back to path order.
-                            tartList.Add(fi.CreationTime.ToString("yyMMddHHmmss") + "_" + tmpFile);
+                            stampedList.Add(fi.CreationTime.ToString("yyMMddHHmmss") + "_" + tmpFile);
                         }
-                        tartList.Sort();
-                        fileName = new List<string>();
-                        for (int ii = 0; ii < tartList.Count; ii++)
+                        stampedList.Sort();
+                        fileNames = new List<string>();
+                        for (int ii = 0; ii < stampedList.Count; ii++)
                         {
                             // Each entry is a 12-digit "yyMMddHHmmss" stamp plus "_", 13
                             // characters in all, so Substring(13) gives back the original path.
-                            fileName.Add(tartList[ii].Substring(13));
+                            fileNames.Add(stampedList[ii].Substring(13));
                         }
                         break;
                     default:
-                        fileName.Sort();
+                        fileNames.Sort();
                         break;
                 }
             }
-            return fileName;
+            return fileNames;
         }
 
         public static List<System.IO.FileInfo> FilesInfoList(string dirName)
