@@ -57,7 +57,7 @@ namespace MyLogWriter
     /// </summary>
     public class LogWrite :IDisposable
     {
-        private FileInfo _fileName      = null;
+        private FileInfo _fileInfo      = null;
         public  string   DirName        { get; set; }
         public  string   FileName       { get; set; }
         private TextWriter _textBox      = null;
@@ -99,8 +99,8 @@ namespace MyLogWriter
             FileName    = fileName;       // ファイル名全体の取得
             // A relative name is resolved against the current directory, so DirName is always
             // absolute. An empty name means no file, as in Write.
-            _fileName   = (FileName != "") ? new FileInfo(FileName) : null;
-            DirName     = (_fileName != null) ? _fileName.DirectoryName : "";  // ファイル名としてのディレクトリ名を取得
+            _fileInfo   = (FileName != "") ? new FileInfo(FileName) : null;
+            DirName     = (_fileInfo != null) ? _fileInfo.DirectoryName : "";  // ファイル名としてのディレクトリ名を取得
 
             // ディレクトリの作成
             if (addFile == true && FileName != "")
@@ -155,13 +155,13 @@ namespace MyLogWriter
                 if (file_write == true)
                 {
                     // ファイル名部分を求め
-                    string _fname = Make_FileName(_fileName, _nameAddDay);
+                    string newFileName = Make_FileName(_fileInfo, _nameAddDay);
 
                     // 以前のファイル名と異なる場合
-                    if (FileName != _fname)
+                    if (FileName != newFileName)
                     {
                         // ファイル名を更新
-                        FileName = _fname;
+                        FileName = newFileName;
 
                         // 現在のライタを閉じる
                         if (logWriter != null) 
@@ -218,25 +218,25 @@ namespace MyLogWriter
         /// <summary>
         /// ファイル名を整形して書き込むファイル名を作成する
         /// </summary>
-        private string Make_FileName(FileInfo fileName, bool nameAddDay)
+        private string Make_FileName(FileInfo fileInfo, bool nameAddDay)
         {
             string newFilename;
             if (nameAddDay == true)
             {
                 // Example: "C:\log\app.txt" gives "C:\log\app\<yyyyMMdd>.txt", a dated file inside
                 // a folder named after the base name, which is created here.
-                string baseName = (fileName.Extension == "")
-                                        ? fileName.FullName
-                                        : fileName.FullName.Substring(0, fileName.FullName.Length - fileName.Extension.Length);
+                string baseName = (fileInfo.Extension == "")
+                                        ? fileInfo.FullName
+                                        : fileInfo.FullName.Substring(0, fileInfo.FullName.Length - fileInfo.Extension.Length);
                 Directory.CreateDirectory(baseName);
                 newFilename = baseName 
                                         + "\\" 
                                         + DateTime.Now.ToString("yyyyMMdd") 
-                                        + fileName.Extension;
+                                        + fileInfo.Extension;
             }
             else
             {
-                newFilename = fileName.FullName;
+                newFilename = fileInfo.FullName;
             }
             return newFilename;
         }
