@@ -109,7 +109,7 @@ namespace XmlSettings{
             }
         }
         FormWindowState Form_Windows_State{
-            get{return ConvertToFormWindowState((int)_Ini.GetVal(_form_name, "Windows_State", (int)0));}
+            get{return ConvertToFormWindowState((int)_Ini.GetVal(_form_name, "Windows_State", 0));}
             set{_Ini.SetVal(_form_name, "Windows_State", ConvertFromFormWindowState(value));}
         }
         Size Form_Windows_Size{
@@ -156,9 +156,9 @@ namespace XmlSettings{
                 tempList.Add(i,(int)order[i]);
             }
             
-            var orderred=from n in tempList orderby n.Value select n;
+            var ordered=from n in tempList orderby n.Value select n;
             
-            foreach(var n in orderred){
+            foreach(var n in ordered){
                 try{
                     d.Columns[n.Key].DisplayIndex=n.Value;
                 }
@@ -230,7 +230,7 @@ namespace XmlSettings{
         [Description("指定値:bool\nfalse:保存しない\ntrue:保存する")][Category("ログ")]
         [PropertyDisplayName("動作ログの保存")]
         public bool Log_Enable{
-            get{return (bool)_Ini.GetVal("Log", "Enable", (bool)false);}
+            get{return (bool)_Ini.GetVal("Log", "Enable", false);}
             set{
                 if(value){
                     if(!Directory.Exists(this.Log_Dir)){
@@ -243,7 +243,7 @@ namespace XmlSettings{
         [Category("ログ")][Description("指定値:bool\nfalse:1つのファイル\ntrue:日付単位")]
         [PropertyDisplayName("動作ログの保存単位")]
         public bool Log_Day{
-            get{return (bool)_Ini.GetVal("Log", "Day", (bool)false);}
+            get{return (bool)_Ini.GetVal("Log", "Day", false);}
             set{
                 if(value){
                     FileInfo fileInfo=new FileInfo(Log_Path);
@@ -263,13 +263,13 @@ namespace XmlSettings{
         [PropertyDisplayName("以前の動作ログを読み込む")]
         [Category("ログ")]
         public bool Log_OldLogRead{
-            get{return (bool)_Ini.GetVal("Log", "OldLogRead", (bool)false);}
+            get{return (bool)_Ini.GetVal("Log", "OldLogRead", false);}
             set{_Ini.SetVal("Log", "OldLogRead", value);}
         }                                                       //以前の動作ログを読み込む
 
         [Category("ログ")][PropertyDisplayName("詳細モード")][Description("指定値:bool\r\n詳細モードの場合はtrue")]
         public bool Log_Details{
-            get{return (bool)_Ini.GetVal("Log", "Details", (bool)false);}
+            get{return (bool)_Ini.GetVal("Log", "Details", false);}
             set{_Ini.SetVal("Log", "Details", value);}
         }
 
@@ -317,8 +317,8 @@ namespace XmlSettings{
             if(path.Length == 0){
                 return _StartPath;
             }
-            if(path[path.Length - 1] != (char)'\\'){
-                path = path + (char)'\\';
+            if(path[path.Length - 1] != '\\'){
+                path = path + '\\';
             }
             return path;
         }
