@@ -153,8 +153,8 @@ namespace AutoClick
             foreach (var str in buf)
             {
                 //区切り文字（タブ）で分割
-                string[] strBuf1 = str.Split('\t');
-                if (strBuf1.Length > 3)
+                string[] fields = str.Split('\t');
+                if (fields.Length > 3)
                 {
                     cAutoClickData data = new cAutoClickData();
                     // i is the column offset: 1 when a version column leads the line, 0 otherwise.
@@ -162,11 +162,11 @@ namespace AutoClick
 
 
                     //バージョンチェック
-                    if (strBuf1.Length > 5)
+                    if (fields.Length > 5)
                     {
                         // More than five fields means the versioned layout, whose first field is
                         // the version number.
-                        data.Ver = Convert.ToInt32(strBuf1[0]);
+                        data.Ver = Convert.ToInt32(fields[0]);
                         i++;
 
                         //バージョンチェック
@@ -180,18 +180,16 @@ namespace AutoClick
                     }
 
                     //登録
-                    data.Name = strBuf1[i];
+                    data.Name = fields[i];
 
                     // Strips braces, letters and '=' so "{X=10,Y=20}" becomes "10,20" and then
                     // splits on the comma.
-                    string strBuf2 = strBuf1[i + 1];
-
                     //カンマも区切る
-                    string[] strBuf3 = System.Text.RegularExpressions.Regex.Replace(strBuf2, @"[\{\}a-zA-Z=]", "").Split(',');
-                    data.Position = new Point(int.Parse(strBuf3[0]), int.Parse(strBuf3[1]));
+                    string[] xy = System.Text.RegularExpressions.Regex.Replace(fields[i + 1], @"[\{\}a-zA-Z=]", "").Split(',');
+                    data.Position = new Point(int.Parse(xy[0]), int.Parse(xy[1]));
 
                     //色
-                    data.BackColor = Color.FromArgb(Convert.ToInt32(strBuf1[i + 2]));
+                    data.BackColor = Color.FromArgb(Convert.ToInt32(fields[i + 2]));
 
                     //Click
                     //バージョン0の場合は　1,2 なので数字変換が効く
@@ -199,12 +197,12 @@ namespace AutoClick
                     {
                         // Version-0 files store 1 or 2, which map onto left_single and
                         // right_single.
-                        data.Click = (eActionPattern)Convert.ToInt32(strBuf1[i + 3]);
+                        data.Click = (eActionPattern)Convert.ToInt32(fields[i + 3]);
                     }
                     else
                     {
                         eActionPattern ev;
-                        if (Enum.TryParse(strBuf1[i + 3], out ev))
+                        if (Enum.TryParse(fields[i + 3], out ev))
                         {
                             data.Click = ev;
                         }
@@ -218,13 +216,13 @@ namespace AutoClick
                     }
 
                     //プロセス名
-                    data.ProcessName = strBuf1[i + 4];
+                    data.ProcessName = fields[i + 4];
 
                     //実行ファイル名（省略可）
-                    if (strBuf1.Length > 6)
+                    if (fields.Length > 6)
                     {
                         // Without this field ExeName stays the empty string from the constructor.
-                        data.ExeName = strBuf1[i + 5];
+                        data.ExeName = fields[i + 5];
                     }
 
                     //リストに追加
