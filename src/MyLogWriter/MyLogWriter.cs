@@ -174,6 +174,7 @@ namespace MyLogWriter
                     if (logWriter == null) 
                     {
                         // 新しいファイルを開く
+                        Directory.CreateDirectory(Path.GetDirectoryName(FileName));
                         FileStream fs;
                         // Append keeps earlier lines. ReadWrite sharing lets other processes read
                         // the log while it is held open.
@@ -224,11 +225,10 @@ namespace MyLogWriter
             if (nameAddDay == true)
             {
                 // Example: "C:\log\app.txt" gives "C:\log\app\<yyyyMMdd>.txt", a dated file inside
-                // a folder named after the base name, which is created here.
+                // a folder named after the base name (created when the file is opened).
                 string baseName = (fileInfo.Extension == "")
                                         ? fileInfo.FullName
                                         : fileInfo.FullName.Substring(0, fileInfo.FullName.Length - fileInfo.Extension.Length);
-                Directory.CreateDirectory(baseName);
                 newFilename = baseName 
                                         + "\\" 
                                         + DateTime.Now.ToString("yyyyMMdd") 
